@@ -1,0 +1,101 @@
+using System.Collections;
+using System.Web.UI.WebControls;
+
+using COSystemLib.Database;
+using COSystemLib.Base;
+using WorkFlowLib;
+using ServiceLib.Entity;
+using ServiceLib;
+
+namespace ServiceLib
+{
+    public class ServersRspn
+    {
+
+        public ServersRspn()
+        {
+        }
+
+        /// <summary>
+        /// Flattened node list reused across calls; DepSelect clears it first so repeated calls do
+        /// not duplicate entries.
+        /// </summary>
+        private System.Collections.ArrayList depList = (new System.Collections.ArrayList());
+        private ServersRspnTree depTree = new ServersRspnTree();
+
+
+
+         /// <summary>
+         /// Appends one item per tree node to ddlTmp without clearing existing items, then for a
+         /// DropDownList adds "please select" with value "0" at the end.
+         /// </summary>
+         public void DepSelect(ListControl ddlTmp, string General)
+        {
+            depList.Clear();
+            for (int i = 0; i < depTree.Root.Childs.Length; i++)
+            {
+                depList.Add(depTree.Root.Childs[i]);
+                // Each top-level node is added before its descendants, but addTree adds children
+                // after their own subtrees.
+                addTree(depTree.Root.Childs[i]);
+            }
+            foreach (ServersRspnItem X in depList)
+            {
+                ListItem t = new ListItem();
+                if (X.LayerID == 1)
+                {
+                    t.Text =  X.ServiceRspnName;
+                }
+                else
+                {
+                    string t1 = "";
+                    // Indent is two dashes per level below 1, e.g. LayerID 3 gives "----" before
+                    // the name.
+                    for (int i = 2; i <= X.LayerID; i++)
+                    {
+                        t1 += "--";
+                    }
+                    t.Text = t1 + X.ServiceRspnName;
+                }
+                t.Value = X.ServiceRspnID;
+                ddlTmp.Items.Add(t);
+            }
+            if (ddlTmp is DropDownList)
+            {
+                // The "please select" entry is added only when General matches an item value;
+                // otherwise nothing is added and the selection is left as is.
+                if (General != null && General != "")
+                {
+                    ListItem l = ddlTmp.Items.FindByValue(General);
+                    if (l != null)
+                    {
+                        ddlTmp.ClearSelection();
+                        ddlTmp.Items.Add(new ListItem("---请选择---", "0"));
+                        l.Selected = true;
+                    }
+                }
+                else
+                {
+                    ddlTmp.Items.Add(new ListItem("---请选择---", "0"));
+                    // Selects the entry just added, which is last in the list.
+                    ddlTmp.SelectedIndex = ddlTmp.Items.Count - 1;
+                }
+            }
+        }
+        /// <summary>
+        /// Recurses before adding each child, so a node's descendants are listed ahead of the node
+        /// itself.
+        /// </summary>
+        public void addTree(ServersRspnItem item)
+        {
+            for (int i = 0; i < item.Childs.Length; i++)
+            {
+                addTree(item.Childs[i]);
+                depList.Add(item.Childs[i]);
+            }
+        }
+        public void userSelect(string TypeID, ListControl ddlTmp)
+        {
+        }
+    }
+}
