@@ -3,7 +3,6 @@ using System.Web.UI.WebControls;
 
 using COSystemLib.Database;
 using COSystemLib.Base;
-using WorkFlowLib;
 using ServiceLib.Entity;
 using ServiceLib;
 

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 
 using COSystemLib.Database;
 using COSystemLib.Base;
-using WorkFlowLib;
 using ServiceLib.Entity;
 using ServiceLib;
 
