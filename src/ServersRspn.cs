@@ -34,8 +34,7 @@ namespace ServiceLib
             for (int i = 0; i < depTree.Root.Childs.Length; i++)
             {
                 depList.Add(depTree.Root.Childs[i]);
-                // Each top-level node is added before its descendants, but addTree adds children
-                // after their own subtrees.
+                // Each top-level node is added before its descendants, as addTree adds each child.
                 addTree(depTree.Root.Childs[i]);
             }
             foreach (ServersRspnItem X in depList)
@@ -82,15 +81,14 @@ namespace ServiceLib
             }
         }
         /// <summary>
-        /// Recurses before adding each child, so a node's descendants are listed ahead of the node
-        /// itself.
+        /// Adds each child before recursing, so a node is listed ahead of its descendants.
         /// </summary>
         public void addTree(ServersRspnItem item)
         {
             for (int i = 0; i < item.Childs.Length; i++)
             {
-                addTree(item.Childs[i]);
                 depList.Add(item.Childs[i]);
+                addTree(item.Childs[i]);
             }
         }
         public void userSelect(string TypeID, ListControl ddlTmp)

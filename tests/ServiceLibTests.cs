@@ -233,12 +233,12 @@ public class ServiceLibTests
     public void FillsTheDropDown()
     {
         string a = Add("A", "0");
-        Add("A1", a);
-        Add("B", "0");
+        Add("A1a", Add("A1", a));
+        Add("A2", a, "2");
 
         DropDownList list = new DropDownList();
         new ServersRspn().DepSelect(list, "");
-        Assert.Equal(new[] { "A", "--A1", "B", "---请选择---" }, list.Items.Cast<ListItem>().Select(item => item.Text));
+        Assert.Equal(new[] { "A", "--A1", "----A1a", "--A2", "---请选择---" }, list.Items.Cast<ListItem>().Select(item => item.Text));
         Assert.Equal("0", list.SelectedValue);
     }
 
