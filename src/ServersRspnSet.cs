@@ -101,8 +101,7 @@ namespace ServiceLib
             ParameterList pl = new ParameterList();
             if (StyleCatalog != null && !StyleCatalog.Equals(""))
             {
-                strSQL += " Where StyleID IN(@StyleCatalog) \n";
-                pl.addParameter("@StyleCatalog", SqlDbType.VarChar, 20, StyleCatalog.Trim());
+                strSQL += " Where StyleID IN(" + StyleParameters(StyleCatalog, pl) + ") \n";
             }
 
             strSQL += " ORDER BY LayerID,OrderID";
@@ -137,12 +136,26 @@ namespace ServiceLib
                     strSQL = "Select Distinct P.* From SR_ServiceResponsibility_Precinct T  WITH(NOLOCK) \r\n                            cross apply  FN_SR_ServiceResponsibility_Father(T.ServiceRspnID) P\r\n                            Where T.PrecinctID=@PrecinctID and P.StyleID in(@StyleCatalog)  \r\n                            ORDER By P.LayerID,P.OrderID,P.ServiceRspnID";
                 }
                
-                param.addParameter("@StyleCatalog", SqlDbType.VarChar, 20, StyleCatalog);
+                strSQL = strSQL.Replace("@StyleCatalog", StyleParameters(StyleCatalog, param));
             }
 
             DataTable dt = new DataTable();
             DataSource.Query(strSQL, param, dt);
             return dt;
+        }
+
+        /// <summary>
+        /// 把逗号分隔的类型编码各加为一个参数，返回 IN 中用的参数名列表
+        /// </summary>
+        private static string StyleParameters(string StyleCatalog, ParameterList pl)
+        {
+            string[] codes = PublicFuction.CNullToStr(StyleCatalog).Split(',');
+            for (int i = 0; i < codes.Length; i++)
+            {
+                pl.addParameter("@StyleCatalog" + i, SqlDbType.VarChar, 20, codes[i].Trim());
+                codes[i] = "@StyleCatalog" + i;
+            }
+            return string.Join(",", codes);
         }
 
         /// <summary>
@@ -159,8 +172,7 @@ namespace ServiceLib
             ParameterList pl = new ParameterList();
             if (StyleCatalog != null && !StyleCatalog.Equals(""))
             {
-                strSQL += " and a.StyleID IN(@StyleCatalog) \n";
-                pl.addParameter("@StyleCatalog", SqlDbType.VarChar, 20, StyleCatalog.Trim());
+                strSQL += " and a.StyleID IN(" + StyleParameters(StyleCatalog, pl) + ") \n";
             }
                                            
             if (SearchName != null && !SearchName.Equals(""))

@@ -65,8 +65,7 @@ namespace ServiceLib
         public void load(string type)
         {
             ServersRspnSet RspnSet = new ServersRspnSet();
-            RspnSet.findAll();
-            SetRoot(RspnSet.Datatable);
+            SetRoot(RspnSet.queryAll(type));
         }
 
         /// <summary>

@@ -81,13 +81,14 @@ public class ServiceLibTests
         string a1 = Add("A1", a);
         Add("B", "0", "2");
         Add("A1a", a1);
-        Sql("UPDATE SR_ServiceResponsibility SET StyleID = 3 WHERE ServiceRspnName LIKE 'A1%'");
+        Sql("UPDATE SR_ServiceResponsibility SET StyleID = 3 WHERE ServiceRspnName LIKE 'A1%'; UPDATE SR_ServiceResponsibility SET StyleID = 5 WHERE ServiceRspnName = 'B'");
         ServersRspnSet set = new ServersRspnSet();
 
         Assert.Equal(4, set.findAll());
         Assert.Equal(new[] { "A", "B", "A1", "A1a" }, Names(set.Datatable));
         Assert.Equal(new[] { "A", "A1", "A1a", "B" }, Names(set.queryAll()));
         Assert.Equal(new[] { "A1", "A1a" }, Names(set.queryAll("3")));
+        Assert.Equal(new[] { "B", "A1", "A1a" }, Names(set.queryAll("3, 5")));
         Assert.Equal(new[] { "A1" }, Names(set.Query(" AND A.ServiceRspnName = 'A1'")));
         Assert.Equal(1, set.find(" WHERE LayerID = 3 ", "currency"));
         Assert.Equal(1, set.findClass(a1));
@@ -120,6 +121,7 @@ public class ServiceLibTests
         Assert.Equal(new[] { "A", "A1", "A1a" }, Names(set.Query("", 9)));
         Assert.Equal(new[] { "A", "A1", "A1a" }, Names(set.Query("3", 9)));
         Assert.Empty(Names(set.Query("4", 9)));
+        Assert.Equal(new[] { "A", "A1", "A1a" }, Names(set.Query("4,3", 9)));
         SystemCompany.Company.CompanyID = 197;
         Assert.Equal(new[] { "A", "A1a" }, Names(set.Query("", 9)));
         Assert.Equal(new[] { "A", "A1a" }, Names(set.Query("3", 9)));
@@ -131,11 +133,14 @@ public class ServiceLibTests
         string a = Add("A", "0");
         Add("Pipe", a);
         Add("Tap", a);
+        Sql("UPDATE SR_ServiceResponsibility SET StyleID = 3 WHERE ServiceRspnName = 'Tap'; UPDATE SR_ServiceResponsibility SET StyleID = 5 WHERE ServiceRspnName = 'Pipe'");
         ServersRspnSet set = new ServersRspnSet();
 
         Assert.Equal(new[] { "Pipe", "Tap" }, Names(set.QueryByNameCode("", "")));
         Assert.Equal(new[] { "Tap" }, Names(set.QueryByNameCode("", "ta")));
         Assert.Equal(new[] { "Pipe" }, Names(set.QueryByNameCode(null, "NO-Pi")));
+        Assert.Equal(new[] { "Tap" }, Names(set.QueryByNameCode("3", "")));
+        Assert.Equal(new[] { "Pipe", "Tap" }, Names(set.QueryByNameCode("3,5", "")));
     }
 
     [Fact]
@@ -199,7 +204,7 @@ public class ServiceLibTests
         string a1 = Add("A1", a);
         string a1a = Add("A1a", a1);
         string b = Add("B", "0");
-        Sql("UPDATE SR_ServiceResponsibility SET StyleID = 3; INSERT INTO SR_ServiceResponsibility_Precinct VALUES (" + a1 + ", 9)");
+        Sql("UPDATE SR_ServiceResponsibility SET StyleID = 3; UPDATE SR_ServiceResponsibility SET StyleID = 4 WHERE ServiceRspnName = 'B'; INSERT INTO SR_ServiceResponsibility_Precinct VALUES (" + a1 + ", 9)");
 
         ServersRspnTree tree = new ServersRspnTree();
         Assert.Equal(new[] { "A", "B" }, tree.Root.Childs.Select(item => item.ServiceRspnName));
@@ -209,6 +214,7 @@ public class ServiceLibTests
         Assert.Null(tree.findParentById("99"));
 
         Assert.NotNull(new ServersRspnTree("3").findById(a1a));
+        Assert.Null(new ServersRspnTree("3").findById(b));
         ServersRspnTree precinct = new ServersRspnTree("3", 9);
         Assert.Equal(a1, precinct.findById(a).Childs.Single().ServiceRspnID);
         Assert.Null(precinct.findById(a1a));
