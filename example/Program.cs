@@ -32,7 +32,7 @@ class Program
         string topId = new ServersRspnTree().Root.Childs.Max(item => item.Id).ToString();
         for (int i = 1; i < args.Length; i++)
         {
-            new ServersRspnSet().add(args[i], "", topId, i.ToString(), "", "", "", "0");
+            set.add(args[i], "", topId, i.ToString(), "", "", "", "0");
         }
 
         DropDownList list = new DropDownList();

@@ -213,8 +213,9 @@ public class ServiceLibTests
         Assert.Null(tree.findParentById(b));
         Assert.Null(tree.findParentById("99"));
 
-        Assert.NotNull(new ServersRspnTree("3").findById(a1a));
-        Assert.Null(new ServersRspnTree("3").findById(b));
+        ServersRspnTree styled = new ServersRspnTree("3");
+        Assert.NotNull(styled.findById(a1a));
+        Assert.Null(styled.findById(b));
         ServersRspnTree precinct = new ServersRspnTree("3", 9);
         Assert.Equal(a1, precinct.findById(a).Childs.Single().ServiceRspnID);
         Assert.Null(precinct.findById(a1a));
