@@ -19,7 +19,7 @@ namespace ServiceLib
         /// Flattened node list reused across calls; DepSelect clears it first so repeated calls do
         /// not duplicate entries.
         /// </summary>
-        private System.Collections.ArrayList depList = (new System.Collections.ArrayList());
+        private ArrayList depList = new ArrayList();
         private ServersRspnTree depTree = new ServersRspnTree();
 
 

@@ -28,15 +28,15 @@ namespace ServiceLib
         {
 
             // Id and ServiceRspnID come from the same column, one as an int and one as a string.
-            id = COSystemLib.Base.PublicFuction.CNullToInt(dr["servicerspnID"]);
-            servicerspnID = COSystemLib.Base.PublicFuction.CNullToStr(dr["servicerspnID"]);
-            servicerspnName = COSystemLib.Base.PublicFuction.CNullToStr(dr["servicerspnName"]);
-            fatherid = COSystemLib.Base.PublicFuction.CNullToStr(dr["FatherID"]);
-            layerid = COSystemLib.Base.PublicFuction.CNullToInt64(dr["LayerID"]);
-            orderid = COSystemLib.Base.PublicFuction.CNullToInt(dr["OrderID"]);
-            flag = COSystemLib.Base.PublicFuction.CNullToStr(dr["Flag"]);
-            remark = COSystemLib.Base.PublicFuction.CNullToStr(dr["Remark"]);
-            ancestorName = COSystemLib.Base.PublicFuction.CNullToStr(dr["AncestorName"]);
+            id = PublicFuction.CNullToInt(dr["servicerspnID"]);
+            servicerspnID = PublicFuction.CNullToStr(dr["servicerspnID"]);
+            servicerspnName = PublicFuction.CNullToStr(dr["servicerspnName"]);
+            fatherid = PublicFuction.CNullToStr(dr["FatherID"]);
+            layerid = PublicFuction.CNullToInt64(dr["LayerID"]);
+            orderid = PublicFuction.CNullToInt(dr["OrderID"]);
+            flag = PublicFuction.CNullToStr(dr["Flag"]);
+            remark = PublicFuction.CNullToStr(dr["Remark"]);
+            ancestorName = PublicFuction.CNullToStr(dr["AncestorName"]);
 
 
         }
@@ -104,7 +104,7 @@ namespace ServiceLib
         }
 
         #region ArrayList
-        System.Collections.ArrayList childs = new System.Collections.ArrayList();
+        ArrayList childs = new ArrayList();
         /// <summary>
         /// 是否有子节点
         /// </summary>

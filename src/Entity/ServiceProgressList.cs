@@ -9,7 +9,7 @@ namespace ServiceLib.Entity
 	/// <summary>
 	/// ServiceProgressList
 	/// </summary>
-	public class ServiceProgressList:COSystemLib.Base.NSEntityBase
+	public class ServiceProgressList:NSEntityBase
 	{
 		#region Private Members
 
