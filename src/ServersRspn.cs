@@ -37,26 +37,26 @@ namespace ServiceLib
                 // Each top-level node is added before its descendants, as addTree adds each child.
                 addTree(depTree.Root.Childs[i]);
             }
-            foreach (ServersRspnItem X in depList)
+            foreach (ServersRspnItem node in depList)
             {
-                ListItem t = new ListItem();
-                if (X.LayerID == 1)
+                ListItem listItem = new ListItem();
+                if (node.LayerID == 1)
                 {
-                    t.Text =  X.ServiceRspnName;
+                    listItem.Text =  node.ServiceRspnName;
                 }
                 else
                 {
-                    string t1 = "";
+                    string indent = "";
                     // Indent is two dashes per level below 1, e.g. LayerID 3 gives "----" before
                     // the name.
-                    for (int i = 2; i <= X.LayerID; i++)
+                    for (int i = 2; i <= node.LayerID; i++)
                     {
-                        t1 += "--";
+                        indent += "--";
                     }
-                    t.Text = t1 + X.ServiceRspnName;
+                    listItem.Text = indent + node.ServiceRspnName;
                 }
-                t.Value = X.ServiceRspnID;
-                ddlTmp.Items.Add(t);
+                listItem.Value = node.ServiceRspnID;
+                ddlTmp.Items.Add(listItem);
             }
             if (ddlTmp is DropDownList)
             {
@@ -64,12 +64,12 @@ namespace ServiceLib
                 // otherwise nothing is added and the selection is left as is.
                 if (General != null && General != "")
                 {
-                    ListItem l = ddlTmp.Items.FindByValue(General);
-                    if (l != null)
+                    ListItem chosen = ddlTmp.Items.FindByValue(General);
+                    if (chosen != null)
                     {
                         ddlTmp.ClearSelection();
                         ddlTmp.Items.Add(new ListItem("---请选择---", "0"));
-                        l.Selected = true;
+                        chosen.Selected = true;
                     }
                 }
                 else
