@@ -454,8 +454,6 @@ namespace ServiceLib
         public ReturnCode Del(string IDs)
         {
             ReturnCode rtnCode = new ReturnCode();            
-            StringBuilder strKey = new StringBuilder();
-            StringBuilder strVal = new StringBuilder();
 
             string[] idParts = IDs.Split(',');
             for (int i = 0; i < idParts.Length; i++)
@@ -502,9 +500,9 @@ namespace ServiceLib
         public DataTable SearchServiceRspn(string ServiceRspnName)
         {
             DataTable dt = new DataTable();
-            string strSQL = string.Format("select  ServiceRspnID " +
+            string strSQL = "select  ServiceRspnID " +
                                                    "from SR_ServiceResponsibility with(nolock) " +
-                                                   "where  isnull(FatherID,0)=0 and (ServiceRspnName like '%' + @ServiceRspnName + '%' or AncestorName like '%' + @ServiceRspnName + '%')");
+                                                   "where  isnull(FatherID,0)=0 and (ServiceRspnName like '%' + @ServiceRspnName + '%' or AncestorName like '%' + @ServiceRspnName + '%')";
             ParameterList pl = new ParameterList();
             pl.addParameter("@ServiceRspnName", SqlDbType.NVarChar, 200, PublicFuction.CNullToStr(ServiceRspnName));
 
