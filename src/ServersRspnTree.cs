@@ -62,10 +62,10 @@ namespace ServiceLib
             SetRoot(dt);
         }
         
-        public void load(string type)
+        public void load(string StyleCatalog)
         {
             ServersRspnSet RspnSet = new ServersRspnSet();
-            SetRoot(RspnSet.queryAll(type));
+            SetRoot(RspnSet.queryAll(StyleCatalog));
         }
 
         /// <summary>
@@ -96,8 +96,7 @@ namespace ServiceLib
 				}
 				else
 				{
-					DataRow[] pRow = null;
-					pRow = dt.Select("ServiceRspnID=" + childRow["FatherID"]);
+					DataRow[] pRow = dt.Select("ServiceRspnID=" + childRow["FatherID"]);
 					if (pRow.Length > 0)
 					{
 						if (!String.IsNullOrEmpty(PublicFuction.CNullToStr(pRow[0]["FatherID"])))
